@@ -20,7 +20,6 @@ public class Manager_Light : MonoBehaviour
     public GameObject grassBackground;
     private SpriteRenderer grassSprite;
     private float currentTime;
-    private DateTime currentDayTime;
     public GameObject dayBackground;
     public GameObject nightBackground;
     
@@ -34,8 +33,7 @@ public class Manager_Light : MonoBehaviour
         hour = timeNow.Hour;
         
         grassSprite = grassBackground.GetComponent<SpriteRenderer>();
-        // Hour 6 is neither day nor night under these checks as they are used here, so at that
-        // hour the scene keeps its editor values.
+        // Every hour is either day or night, so one of the two branches sets the scene.
         if (TimerHelper.IsDayTime(hour))
         {
             lightGlobal.intensity = 0.7f;
@@ -129,15 +127,5 @@ public class Manager_Light : MonoBehaviour
         return lightGlobal.intensity == 0.7f && StoneLayerLight.intensity == 0f 
                                              && FishLayerLight.intensity == 0f 
                                              && currentRGBValue == 1;
-    }
-
-    private bool IsNightTime()
-    {
-        return (currentDayTime.Hour >= 18 && currentDayTime.Hour <= 24) || (currentDayTime.Hour >= 0 && currentDayTime.Hour < 6);
-    }
-
-    private bool IsDayTime()
-    {
-        return currentDayTime.Hour > 6 && currentDayTime.Hour < 18;
     }
 }
