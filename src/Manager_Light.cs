@@ -63,7 +63,7 @@ public class Manager_Light : MonoBehaviour
         hour = timeNow.Hour;
 
         // The intensity check stops the fade once the stone light sits at its night value.
-        // Mathf.Lerp clamps t to 1, so after 60 s the values land exactly on their targets.
+        // Mathf.Lerp clamps t to 1, so after 60 s the stone light lands exactly on 0.8.
         if (TimerHelper.IsNightTime(hour) && StoneLayerLight.intensity != 0.8f)
         {
             currentTime += Time.deltaTime;
@@ -79,8 +79,8 @@ public class Manager_Light : MonoBehaviour
             float currentBackgroundRGB = Mathf.Lerp(dayLightRGB, nightLightRGB, currentTime / lightChangePeriod);
             grassSprite.color = new Color(currentBackgroundRGB, currentBackgroundRGB, currentBackgroundRGB, 1); 
 
-            // This needs exact equality. It holds once t reaches 1, because Lerp then returns the
-            // end value, and that resets the timer for the next fade.
+            // This holds once t reaches 1, and that resets the timer for the next fade. Lerp can land
+            // the global light a float step off 0.1, so that one is compared approximately.
             if (NightLightChangeFinish(currentBackgroundRGB)) 
             {
                 currentTime = 0;
@@ -117,7 +117,7 @@ public class Manager_Light : MonoBehaviour
 
     private bool NightLightChangeFinish(float currentRGBValue)
     {
-        return lightGlobal.intensity == 0.1f && StoneLayerLight.intensity == 0.8f 
+        return Mathf.Approximately(lightGlobal.intensity, 0.1f) && StoneLayerLight.intensity == 0.8f 
                                              && FishLayerLight.intensity == 0.3f 
                                              && currentRGBValue == nightLightRGB;
     }

@@ -44,11 +44,12 @@ public class Manager_Setting : MonoBehaviour
         CloseButton.onClick.AddListener(CloseSetting);
         QuitApplicationButton.onClick.AddListener(QuitSetting);
 
-        // Any saved settings file means the tips were already seen, so they show only on the first
-        // run.
-        if (SaveSystem.LoadSettingManager() != null)
+        // The saved settings file keeps whether the tips are still needed, so they show until they
+        // are dismissed or time out.
+        SettingManagerData data = SaveSystem.LoadSettingManager();
+        if (data != null)
         {
-            needTips = false;
+            needTips = data.needTips;
         }
         else
         {

@@ -59,6 +59,14 @@ namespace UnityEngine
             return a * (1 - t) + b * t;
         }
 
+        /// <summary>
+        /// True when a and b differ by at most a millionth of the larger of 1 and their size.
+        /// </summary>
+        public static bool Approximately(float a, float b)
+        {
+            return MathF.Abs(a - b) <= 1e-6f * MathF.Max(1f, MathF.Max(MathF.Abs(a), MathF.Abs(b)));
+        }
+
         public static float Floor(float f)
         {
             return MathF.Floor(f);
