@@ -37,11 +37,11 @@ public class Manager_Clock : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        SaveSystem.SaveClockMAnager(this);
+        SaveSystem.SaveClockManager(this);
     }
 
     private void Save()
     {
-        SaveSystem.SaveClockMAnager(this);
+        SaveSystem.SaveClockManager(this);
     }
 }

@@ -142,7 +142,7 @@ public class SaveSystem
         return null;
     }
 
-    public static void SaveClockMAnager(Manager_Clock clockManager)
+    public static void SaveClockManager(Manager_Clock clockManager)
     {
         BinaryFormatter formatter = new BinaryFormatter();
         string path = Application.persistentDataPath + "/clockManager.data";
