@@ -126,6 +126,6 @@ public class Manager_Light : MonoBehaviour
     {
         return lightGlobal.intensity == 0.7f && StoneLayerLight.intensity == 0f 
                                              && FishLayerLight.intensity == 0f 
-                                             && currentRGBValue == 1;
+                                             && currentRGBValue == dayLightRGB;
     }
 }
