@@ -35,7 +35,8 @@ public class Timer24 : MonoBehaviour
     [SerializeField]
     private TextMeshPro padDateText;
     [SerializeField]
-    private TextMeshPro padWeekdayText; public GameObject Second;
+    private TextMeshPro padWeekdayText;
+    public GameObject Second;
     public GameObject SecondWithDate;
     public GameObject padAndPcDate;
     private DateTime currentTime;
