@@ -148,7 +148,7 @@ public class Manager_Setting : MonoBehaviour
 
     private IEnumerator CloseTipsMenuUI()
     {
-        // Waits a little over 1 s, seemingly for the closing animation, before hiding the object.
+        // Waits a little over 1 s for the closing animation before hiding the object.
         yield return new WaitForSeconds(1.01f);
         TipsMenuUI.SetActive(false);
     }
